@@ -1,0 +1,28 @@
+namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
+{
+    /// <summary>
+    /// Carries a text description of a connected device.
+    /// </summary>
+    public class ConnectEventArgs
+    {
+        public ConnectEventArgs(string s)
+        {
+            DeviceDescription = s;
+        }
+
+        public string DeviceDescription { get; }
+    }
+
+    /// <summary>
+    /// Carries a meter model received as status.
+    /// </summary>
+    public class SensorStatusReceivedEventArgs
+    {
+        public SensorStatusReceivedEventArgs(WaterMeterModel s)
+        {
+            Status = s;
+        }
+
+        public WaterMeterModel Status { get; }
+    }
+}
