@@ -341,9 +341,10 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             headerLast.Crc16 = crc16_val;
 
 
-            // Payloads under 58 bytes give a shorter last fragment, which the receiver rejects
-            // since it requires exactly 64 bytes.
-            outBuffer = DataManipulationHelper.GetBytes(headerLast).Concat(payload.Take(PAYLOAD_SIZE_FOR_LAST_FRAGMENTED_BY_64_BYTES));
+            // Payloads under 58 bytes are padded with zeros, as the receiver requires exactly 64
+            // bytes.
+            outBuffer = DataManipulationHelper.GetBytes(headerLast).Concat(payload.Take(PAYLOAD_SIZE_FOR_LAST_FRAGMENTED_BY_64_BYTES))
+                .Concat(Enumerable.Repeat((byte)0, Math.Max(0, PAYLOAD_SIZE_FOR_LAST_FRAGMENTED_BY_64_BYTES - size)));
             offset += PAYLOAD_SIZE_FOR_LAST_FRAGMENTED_BY_64_BYTES;
 
             return false;
