@@ -25,6 +25,10 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         private void InitializeComponent() {
             this.lblState = new System.Windows.Forms.Label();
             this.lbMeters = new System.Windows.Forms.ListBox();
+            this.btnSetDateTime = new System.Windows.Forms.Button();
+            this.btnEnableAdminMode = new System.Windows.Forms.Button();
+            this.cbArchive = new System.Windows.Forms.ComboBox();
+            this.btnRequestArchive = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // lblState
@@ -47,11 +51,65 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             this.lbMeters.Size = new System.Drawing.Size(860, 290);
             this.lbMeters.TabIndex = 1;
             // 
+            // btnSetDateTime
+            // 
+            this.btnSetDateTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnSetDateTime.Location = new System.Drawing.Point(12, 330);
+            this.btnSetDateTime.Name = "btnSetDateTime";
+            this.btnSetDateTime.Size = new System.Drawing.Size(130, 30);
+            this.btnSetDateTime.TabIndex = 2;
+            this.btnSetDateTime.Text = "Установить время";
+            this.btnSetDateTime.UseVisualStyleBackColor = true;
+            this.btnSetDateTime.Click += new System.EventHandler(this.btnSetDateTime_Click);
+            // 
+            // btnEnableAdminMode
+            // 
+            this.btnEnableAdminMode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnEnableAdminMode.Location = new System.Drawing.Point(148, 330);
+            this.btnEnableAdminMode.Name = "btnEnableAdminMode";
+            this.btnEnableAdminMode.Size = new System.Drawing.Size(180, 30);
+            this.btnEnableAdminMode.TabIndex = 3;
+            this.btnEnableAdminMode.Text = "Режим администратора";
+            this.btnEnableAdminMode.UseVisualStyleBackColor = true;
+            this.btnEnableAdminMode.Click += new System.EventHandler(this.btnEnableAdminMode_Click);
+            // 
+            // cbArchive
+            // 
+            this.cbArchive.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.cbArchive.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbArchive.FormattingEnabled = true;
+            this.cbArchive.Items.AddRange(new object[] {
+            "Часовой архив",
+            "Суточный архив 0",
+            "Суточный архив 1",
+            "Суточный архив 2",
+            "Месячный архив",
+            "Годовой архив"});
+            this.cbArchive.Location = new System.Drawing.Point(334, 336);
+            this.cbArchive.Name = "cbArchive";
+            this.cbArchive.Size = new System.Drawing.Size(130, 21);
+            this.cbArchive.TabIndex = 4;
+            // 
+            // btnRequestArchive
+            // 
+            this.btnRequestArchive.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnRequestArchive.Location = new System.Drawing.Point(470, 330);
+            this.btnRequestArchive.Name = "btnRequestArchive";
+            this.btnRequestArchive.Size = new System.Drawing.Size(120, 30);
+            this.btnRequestArchive.TabIndex = 5;
+            this.btnRequestArchive.Text = "Запросить архив";
+            this.btnRequestArchive.UseVisualStyleBackColor = true;
+            this.btnRequestArchive.Click += new System.EventHandler(this.btnRequestArchive_Click);
+            // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(884, 371);
+            this.Controls.Add(this.btnRequestArchive);
+            this.Controls.Add(this.cbArchive);
+            this.Controls.Add(this.btnEnableAdminMode);
+            this.Controls.Add(this.btnSetDateTime);
             this.Controls.Add(this.lbMeters);
             this.Controls.Add(this.lblState);
             this.Name = "MainForm";
@@ -67,5 +125,9 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
 
         private System.Windows.Forms.Label lblState;
         private System.Windows.Forms.ListBox lbMeters;
+        private System.Windows.Forms.Button btnSetDateTime;
+        private System.Windows.Forms.Button btnEnableAdminMode;
+        private System.Windows.Forms.ComboBox cbArchive;
+        private System.Windows.Forms.Button btnRequestArchive;
     }
 }

@@ -7,11 +7,24 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         private readonly UsbStickDevice device = new UsbStickDevice();
 
         /// <summary>
+        /// The archives in the order cbArchive lists them.
+        /// </summary>
+        private static readonly RubProtocol.Commands[] archiveCommands = {
+            RubProtocol.Commands.REQUEST_FOR_HOURLY_ARCHIVE,
+            RubProtocol.Commands.REQUEST_FOR_DAILY_ARCHIVE_0,
+            RubProtocol.Commands.REQUEST_FOR_DAILY_ARCHIVE_1,
+            RubProtocol.Commands.REQUEST_FOR_DAILY_ARCHIVE_2,
+            RubProtocol.Commands.REQUEST_FOR_MONTHLY_ARCHIVE,
+            RubProtocol.Commands.REQUEST_FOR_YEARLY_ARCHIVE
+        };
+
+        /// <summary>
         /// The device raises its events on the stick's thread, so each is handed to the window's
         /// thread.
         /// </summary>
         public MainForm() {
             InitializeComponent();
+            cbArchive.SelectedIndex = 0;
 
             device.OnConnected += (s, e) => BeginInvoke((Action)(() => lblState.Text = "Подключено: " + e.DeviceDescription));
             device.OnDisconnected += (s, e) => BeginInvoke((Action)(() => lblState.Text = "Не подключено"));
@@ -47,6 +60,22 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
                 }
             }
             lbMeters.Items.Add(model);
+        }
+
+        // The commands go to the meter selected in the list; with none selected nothing is sent.
+        private void btnSetDateTime_Click(object sender, EventArgs e) {
+            if (lbMeters.SelectedItem is WaterMeterModel meter)
+                device.SetDeviceDateTime(meter.SerialNumber, DateTime.Now);
+        }
+
+        private void btnEnableAdminMode_Click(object sender, EventArgs e) {
+            if (lbMeters.SelectedItem is WaterMeterModel meter)
+                device.EnableAdminMode(meter.SerialNumber);
+        }
+
+        private void btnRequestArchive_Click(object sender, EventArgs e) {
+            if (lbMeters.SelectedItem is WaterMeterModel meter)
+                device.RequestArchive(meter.SerialNumber, archiveCommands[cbArchive.SelectedIndex]);
         }
     }
 }
