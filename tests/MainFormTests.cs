@@ -12,7 +12,7 @@ namespace WaterMeterV2.Tests
     {
         private const ulong SERIAL = 42;
 
-        private static readonly string[] commandButtons = { "btnSetDateTime", "btnEnableAdminMode", "btnRequestArchive" };
+        private static readonly string[] commandButtons = { "btnSetDateTime", "btnEnableAdminMode", "btnRequestArchive", "btnReadSettings" };
 
         private static T Find<T>(Form form, string name) where T : Control
         {
@@ -60,7 +60,8 @@ namespace WaterMeterV2.Tests
                 // Each report: id, then the command packet's sync, length, command, CRC and the
                 // header with the serial number and the time.
                 var sent = stick.Sent();
-                Assert.Equal(new[] { RubProtocol.Commands.SET_DATETIME, RubProtocol.Commands.ENABLE_ADMIN_MODE, RubProtocol.Commands.REQUEST_FOR_YEARLY_ARCHIVE }.Select(command => (byte)command),
+                Assert.Equal(new[] { RubProtocol.Commands.SET_DATETIME, RubProtocol.Commands.ENABLE_ADMIN_MODE, RubProtocol.Commands.REQUEST_FOR_YEARLY_ARCHIVE,
+                                     RubProtocol.Commands.REQUEST_READ_SETTINGS }.Select(command => (byte)command),
                              sent.Select(report => report[4]));
                 foreach (var report in sent)
                 {

@@ -49,5 +49,45 @@ namespace WaterMeterV2.Tests
                 Assert.Equal("1.7", model.Version);
             }
         }
+
+        /// <summary>
+        /// What the stand-in wrote on standard output, less the report id, read back by RubProtocol.
+        /// </summary>
+        internal static object SentPacket(StandInStick stick)
+        {
+            var report = Assert.Single(stick.Sent());
+            Assert.Equal((byte)UsbStickProtocolType.ID_REQUEST_REPORT, report[0]);
+            object packet = null;
+            Assert.True(RubProtocol.ProcessRecievedData(report.Skip(1).ToArray(), (sync, p) => { packet = p; return true; }));
+            return packet;
+        }
+
+        [Fact]
+        public void SettingsAnswerRaisesEventAndEditedSettingsGoBack()
+        {
+            var stick = new StandInStick();
+            using (var device = new UsbStickDevice())
+            {
+                TRfCommandSettings? received = null;
+                device.OnSettingsReceived += (s, e) => received = e.Settings;
+                device.Connect();
+
+                var answer = new TRfCommandSettings
+                {
+                    Header = new TRfCommandHeader { SerialNumber = SERIAL, UnixTimestamp = 1765650000 },
+                    RegularTransmitPeriodSecs = 600,
+                    HeartbeatPeriodSecs10 = 8640
+                };
+                stick.Report(UsbStickProtocolType.ID_COMMAND_REPORT, RubProtocol.BuildCommand(RubProtocol.Commands.SETTINGS, DataManipulationHelper.GetBytes(answer)));
+                StandInStick.WaitFor(() => received != null);
+                Assert.Equal(answer, received);
+
+                var edited = received.Value;
+                edited.RegularTransmitPeriodSecs = 900;
+                edited.HeartbeatPeriodSecs10 = 30;
+                device.SendReadSettings(edited);
+                Assert.Equal(edited, SentPacket(stick));
+            }
+        }
     }
 }

@@ -25,4 +25,17 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
 
         public WaterMeterModel Status { get; }
     }
+
+    /// <summary>
+    /// Carries the settings a meter sent.
+    /// </summary>
+    public class SettingsReceivedEventArgs
+    {
+        public SettingsReceivedEventArgs(RfCommCommands.TRfCommandSettings s)
+        {
+            Settings = s;
+        }
+
+        public RfCommCommands.TRfCommandSettings Settings { get; }
+    }
 }

@@ -18,6 +18,12 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
                     RaiseSensorStatusReceived(new WaterMeterModel(shortStatus));
                     break;
 
+                case RfCommCommands.TRfCommandSettings settings:
+                    logger.Info("{0}: {1}", this, settings);
+                    if (OnSettingsReceived != null)
+                        OnSettingsReceived(this, new SettingsReceivedEventArgs(settings));
+                    break;
+
                 default:
                     logger.Info("{0}: {1}", this, packet);
                     break;

@@ -19,6 +19,8 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
         public event EventHandler OnDisconnected;
         public delegate void SensorStatusReceivedEventHandler(object sender, SensorStatusReceivedEventArgs e);
         public event SensorStatusReceivedEventHandler OnSensorStatusReceived;
+        public delegate void SettingsReceivedEventHandler(object sender, SettingsReceivedEventArgs e);
+        public event SettingsReceivedEventHandler OnSettingsReceived;
 
         private const int USB_VID = 0x483;  //1155
         private const int USB_PID = 0x5753;

@@ -29,6 +29,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             this.btnEnableAdminMode = new System.Windows.Forms.Button();
             this.cbArchive = new System.Windows.Forms.ComboBox();
             this.btnRequestArchive = new System.Windows.Forms.Button();
+            this.btnReadSettings = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // lblState
@@ -101,11 +102,23 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             this.btnRequestArchive.UseVisualStyleBackColor = true;
             this.btnRequestArchive.Click += new System.EventHandler(this.btnRequestArchive_Click);
             // 
+            // btnReadSettings
+            // 
+            this.btnReadSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnReadSettings.Location = new System.Drawing.Point(596, 330);
+            this.btnReadSettings.Name = "btnReadSettings";
+            this.btnReadSettings.Size = new System.Drawing.Size(130, 30);
+            this.btnReadSettings.TabIndex = 6;
+            this.btnReadSettings.Text = "Настройки...";
+            this.btnReadSettings.UseVisualStyleBackColor = true;
+            this.btnReadSettings.Click += new System.EventHandler(this.btnReadSettings_Click);
+            // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(884, 371);
+            this.Controls.Add(this.btnReadSettings);
             this.Controls.Add(this.btnRequestArchive);
             this.Controls.Add(this.cbArchive);
             this.Controls.Add(this.btnEnableAdminMode);
@@ -129,5 +142,6 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         private System.Windows.Forms.Button btnEnableAdminMode;
         private System.Windows.Forms.ComboBox cbArchive;
         private System.Windows.Forms.Button btnRequestArchive;
+        private System.Windows.Forms.Button btnReadSettings;
     }
 }

@@ -29,6 +29,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             device.OnConnected += (s, e) => BeginInvoke((Action)(() => lblState.Text = "Подключено: " + e.DeviceDescription));
             device.OnDisconnected += (s, e) => BeginInvoke((Action)(() => lblState.Text = "Не подключено"));
             device.OnSensorStatusReceived += (s, e) => BeginInvoke((Action)(() => ShowStatus(e.Status)));
+            device.OnSettingsReceived += (s, e) => BeginInvoke((Action)(() => EditSettings(e.Settings)));
         }
 
         protected override void OnHandleCreated(EventArgs e) {
@@ -47,6 +48,8 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e) {
             device.Dispose();
+            // Keeps where the dialogs were left for the next run.
+            Properties.Settings.Default.Save();
         }
 
         /// <summary>
@@ -76,6 +79,19 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         private void btnRequestArchive_Click(object sender, EventArgs e) {
             if (lbMeters.SelectedItem is WaterMeterModel meter)
                 device.RequestArchive(meter.SerialNumber, archiveCommands[cbArchive.SelectedIndex]);
+        }
+
+        private void btnReadSettings_Click(object sender, EventArgs e) {
+            if (lbMeters.SelectedItem is WaterMeterModel meter)
+                device.RequestReadSettings(meter.SerialNumber);
+        }
+
+        /// <summary>
+        /// OK writes the edited settings back with the header as received; Cancel sends nothing.
+        /// </summary>
+        private void EditSettings(RfCommCommands.TRfCommandSettings settings) {
+            if (WaterMeterSettingsForm.Show(ref settings) == DialogResult.OK)
+                device.SendReadSettings(settings);
         }
     }
 }
