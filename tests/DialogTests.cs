@@ -54,5 +54,23 @@ namespace WaterMeterV2.Tests
             Assert.Equal(DialogResult.Cancel, WaterMeterSettingsForm.Show(ref settings));
             Assert.Equal(received, settings);
         }
+
+        [Fact]
+        public void CalcConfigureDialogReturnsEditedValuesOnlyOnOk()
+        {
+            var received = new TRfCommandCalcConfigure { Header = header, CounterRatioX1000 = 1000, CounterOffset = -5, NumberOfCounterDigits = 6 };
+            var boxes = new[] { "edCounterRatioX1000", "edCounterOffset", "edNumberOfCounterDigits" };
+
+            var calcConfigure = received;
+            var shown = WhenShown<WaterMeterCalcConfigureForm>("btnOk", boxes, new decimal[] { 65535, int.MinValue, 255 });
+            Assert.Equal(DialogResult.OK, WaterMeterCalcConfigureForm.Show(ref calcConfigure));
+            Assert.Equal(new decimal[] { 1000, -5, 6 }, shown);
+            Assert.Equal(new TRfCommandCalcConfigure { Header = header, CounterRatioX1000 = 65535, CounterOffset = int.MinValue, NumberOfCounterDigits = 255 }, calcConfigure);
+
+            calcConfigure = received;
+            WhenShown<WaterMeterCalcConfigureForm>("btnCancel", boxes, new decimal[] { 65535, int.MinValue, 255 });
+            Assert.Equal(DialogResult.Cancel, WaterMeterCalcConfigureForm.Show(ref calcConfigure));
+            Assert.Equal(received, calcConfigure);
+        }
     }
 }

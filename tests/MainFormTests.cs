@@ -12,7 +12,7 @@ namespace WaterMeterV2.Tests
     {
         private const ulong SERIAL = 42;
 
-        private static readonly string[] commandButtons = { "btnSetDateTime", "btnEnableAdminMode", "btnRequestArchive", "btnReadSettings" };
+        private static readonly string[] commandButtons = { "btnSetDateTime", "btnEnableAdminMode", "btnRequestArchive", "btnReadSettings", "btnReadCalcConfigure" };
 
         private static T Find<T>(Form form, string name) where T : Control
         {
@@ -61,7 +61,7 @@ namespace WaterMeterV2.Tests
                 // header with the serial number and the time.
                 var sent = stick.Sent();
                 Assert.Equal(new[] { RubProtocol.Commands.SET_DATETIME, RubProtocol.Commands.ENABLE_ADMIN_MODE, RubProtocol.Commands.REQUEST_FOR_YEARLY_ARCHIVE,
-                                     RubProtocol.Commands.REQUEST_READ_SETTINGS }.Select(command => (byte)command),
+                                     RubProtocol.Commands.REQUEST_READ_SETTINGS, RubProtocol.Commands.REQUEST_READ_CONFIGURE_CALCULATION }.Select(command => (byte)command),
                              sent.Select(report => report[4]));
                 foreach (var report in sent)
                 {

@@ -11,6 +11,7 @@ namespace WaterMeterV2.Tests
     public class UsbStickDeviceTests
     {
         private const ulong SERIAL = 123456789;
+        private static readonly TRfCommandHeader header = new TRfCommandHeader { SerialNumber = SERIAL, UnixTimestamp = 1765650000 };
 
         public static unsafe byte[] StatusPacket(ulong serial)
         {
@@ -53,7 +54,7 @@ namespace WaterMeterV2.Tests
         /// <summary>
         /// What the stand-in wrote on standard output, less the report id, read back by RubProtocol.
         /// </summary>
-        internal static object SentPacket(StandInStick stick)
+        private static object SentPacket(StandInStick stick)
         {
             var report = Assert.Single(stick.Sent());
             Assert.Equal((byte)UsbStickProtocolType.ID_REQUEST_REPORT, report[0]);
@@ -62,32 +63,47 @@ namespace WaterMeterV2.Tests
             return packet;
         }
 
-        [Fact]
-        public void SettingsAnswerRaisesEventAndEditedSettingsGoBack()
+        /// <summary>
+        /// Feeds an answer through the stand-in and waits for its event to carry it, then sends an
+        /// edited value back and reads what the stand-in wrote.
+        /// </summary>
+        private static void AnswerComesAndEditGoesBack<T>(RubProtocol.Commands command, T answer, T edited,
+            Action<UsbStickDevice, Action<T>> subscribe, Action<UsbStickDevice, T> send) where T : struct
         {
             var stick = new StandInStick();
             using (var device = new UsbStickDevice())
             {
-                TRfCommandSettings? received = null;
-                device.OnSettingsReceived += (s, e) => received = e.Settings;
+                T? received = null;
+                subscribe(device, value => received = value);
                 device.Connect();
 
-                var answer = new TRfCommandSettings
-                {
-                    Header = new TRfCommandHeader { SerialNumber = SERIAL, UnixTimestamp = 1765650000 },
-                    RegularTransmitPeriodSecs = 600,
-                    HeartbeatPeriodSecs10 = 8640
-                };
-                stick.Report(UsbStickProtocolType.ID_COMMAND_REPORT, RubProtocol.BuildCommand(RubProtocol.Commands.SETTINGS, DataManipulationHelper.GetBytes(answer)));
+                stick.Report(UsbStickProtocolType.ID_COMMAND_REPORT, RubProtocol.BuildCommand(command, DataManipulationHelper.GetBytes(answer)));
                 StandInStick.WaitFor(() => received != null);
                 Assert.Equal(answer, received);
 
-                var edited = received.Value;
-                edited.RegularTransmitPeriodSecs = 900;
-                edited.HeartbeatPeriodSecs10 = 30;
-                device.SendReadSettings(edited);
+                send(device, edited);
                 Assert.Equal(edited, SentPacket(stick));
             }
+        }
+
+        [Fact]
+        public void SettingsAnswerRaisesEventAndEditedSettingsGoBack()
+        {
+            AnswerComesAndEditGoesBack(RubProtocol.Commands.SETTINGS,
+                new TRfCommandSettings { Header = header, RegularTransmitPeriodSecs = 600, HeartbeatPeriodSecs10 = 8640 },
+                new TRfCommandSettings { Header = header, RegularTransmitPeriodSecs = 900, HeartbeatPeriodSecs10 = 30 },
+                (device, received) => device.OnSettingsReceived += (s, e) => received(e.Settings),
+                (device, settings) => device.SendReadSettings(settings));
+        }
+
+        [Fact]
+        public void CalcConfigureAnswerRaisesEventAndEditedConfigurationGoesBack()
+        {
+            AnswerComesAndEditGoesBack(RubProtocol.Commands.CONFIGURE_CALCULATION,
+                new TRfCommandCalcConfigure { Header = header, CounterRatioX1000 = 1000, CounterOffset = -5, NumberOfCounterDigits = 6 },
+                new TRfCommandCalcConfigure { Header = header, CounterRatioX1000 = 2500, CounterOffset = 70000, NumberOfCounterDigits = 8 },
+                (device, received) => device.OnCalcConfigureReceived += (s, e) => received(e.CalcConfigure),
+                (device, calcConfigure) => device.SendCalcConfigure(calcConfigure));
         }
     }
 }

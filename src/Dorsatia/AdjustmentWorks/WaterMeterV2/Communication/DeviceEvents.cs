@@ -38,4 +38,17 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
 
         public RfCommCommands.TRfCommandSettings Settings { get; }
     }
+
+    /// <summary>
+    /// Carries the calculation configuration a meter sent.
+    /// </summary>
+    public class CalcConfigureReceivedEventArgs
+    {
+        public CalcConfigureReceivedEventArgs(RfCommCommands.TRfCommandCalcConfigure s)
+        {
+            CalcConfigure = s;
+        }
+
+        public RfCommCommands.TRfCommandCalcConfigure CalcConfigure { get; }
+    }
 }

@@ -24,6 +24,12 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
                         OnSettingsReceived(this, new SettingsReceivedEventArgs(settings));
                     break;
 
+                case RfCommCommands.TRfCommandCalcConfigure calcConfigure:
+                    logger.Info("{0}: {1}", this, calcConfigure);
+                    if (OnCalcConfigureReceived != null)
+                        OnCalcConfigureReceived(this, new CalcConfigureReceivedEventArgs(calcConfigure));
+                    break;
+
                 default:
                     logger.Info("{0}: {1}", this, packet);
                     break;

@@ -21,6 +21,8 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
         public event SensorStatusReceivedEventHandler OnSensorStatusReceived;
         public delegate void SettingsReceivedEventHandler(object sender, SettingsReceivedEventArgs e);
         public event SettingsReceivedEventHandler OnSettingsReceived;
+        public delegate void CalcConfigureReceivedEventHandler(object sender, CalcConfigureReceivedEventArgs e);
+        public event CalcConfigureReceivedEventHandler OnCalcConfigureReceived;
 
         private const int USB_VID = 0x483;  //1155
         private const int USB_PID = 0x5753;

@@ -30,6 +30,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             this.cbArchive = new System.Windows.Forms.ComboBox();
             this.btnRequestArchive = new System.Windows.Forms.Button();
             this.btnReadSettings = new System.Windows.Forms.Button();
+            this.btnReadCalcConfigure = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // lblState
@@ -49,7 +50,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             this.lbMeters.FormattingEnabled = true;
             this.lbMeters.Location = new System.Drawing.Point(12, 30);
             this.lbMeters.Name = "lbMeters";
-            this.lbMeters.Size = new System.Drawing.Size(860, 290);
+            this.lbMeters.Size = new System.Drawing.Size(760, 290);
             this.lbMeters.TabIndex = 1;
             // 
             // btnSetDateTime
@@ -57,7 +58,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             this.btnSetDateTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.btnSetDateTime.Location = new System.Drawing.Point(12, 330);
             this.btnSetDateTime.Name = "btnSetDateTime";
-            this.btnSetDateTime.Size = new System.Drawing.Size(130, 30);
+            this.btnSetDateTime.Size = new System.Drawing.Size(120, 30);
             this.btnSetDateTime.TabIndex = 2;
             this.btnSetDateTime.Text = "Установить время";
             this.btnSetDateTime.UseVisualStyleBackColor = true;
@@ -66,9 +67,9 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             // btnEnableAdminMode
             // 
             this.btnEnableAdminMode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnEnableAdminMode.Location = new System.Drawing.Point(148, 330);
+            this.btnEnableAdminMode.Location = new System.Drawing.Point(138, 330);
             this.btnEnableAdminMode.Name = "btnEnableAdminMode";
-            this.btnEnableAdminMode.Size = new System.Drawing.Size(180, 30);
+            this.btnEnableAdminMode.Size = new System.Drawing.Size(150, 30);
             this.btnEnableAdminMode.TabIndex = 3;
             this.btnEnableAdminMode.Text = "Режим администратора";
             this.btnEnableAdminMode.UseVisualStyleBackColor = true;
@@ -86,17 +87,17 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             "Суточный архив 2",
             "Месячный архив",
             "Годовой архив"});
-            this.cbArchive.Location = new System.Drawing.Point(334, 336);
+            this.cbArchive.Location = new System.Drawing.Point(294, 336);
             this.cbArchive.Name = "cbArchive";
-            this.cbArchive.Size = new System.Drawing.Size(130, 21);
+            this.cbArchive.Size = new System.Drawing.Size(120, 21);
             this.cbArchive.TabIndex = 4;
             // 
             // btnRequestArchive
             // 
             this.btnRequestArchive.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnRequestArchive.Location = new System.Drawing.Point(470, 330);
+            this.btnRequestArchive.Location = new System.Drawing.Point(420, 330);
             this.btnRequestArchive.Name = "btnRequestArchive";
-            this.btnRequestArchive.Size = new System.Drawing.Size(120, 30);
+            this.btnRequestArchive.Size = new System.Drawing.Size(115, 30);
             this.btnRequestArchive.TabIndex = 5;
             this.btnRequestArchive.Text = "Запросить архив";
             this.btnRequestArchive.UseVisualStyleBackColor = true;
@@ -105,19 +106,31 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             // btnReadSettings
             // 
             this.btnReadSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnReadSettings.Location = new System.Drawing.Point(596, 330);
+            this.btnReadSettings.Location = new System.Drawing.Point(541, 330);
             this.btnReadSettings.Name = "btnReadSettings";
-            this.btnReadSettings.Size = new System.Drawing.Size(130, 30);
+            this.btnReadSettings.Size = new System.Drawing.Size(95, 30);
             this.btnReadSettings.TabIndex = 6;
             this.btnReadSettings.Text = "Настройки...";
             this.btnReadSettings.UseVisualStyleBackColor = true;
             this.btnReadSettings.Click += new System.EventHandler(this.btnReadSettings_Click);
             // 
+            // btnReadCalcConfigure
+            // 
+            this.btnReadCalcConfigure.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnReadCalcConfigure.Location = new System.Drawing.Point(642, 330);
+            this.btnReadCalcConfigure.Name = "btnReadCalcConfigure";
+            this.btnReadCalcConfigure.Size = new System.Drawing.Size(130, 30);
+            this.btnReadCalcConfigure.TabIndex = 7;
+            this.btnReadCalcConfigure.Text = "Настройки расчета...";
+            this.btnReadCalcConfigure.UseVisualStyleBackColor = true;
+            this.btnReadCalcConfigure.Click += new System.EventHandler(this.btnReadCalcConfigure_Click);
+            // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(884, 371);
+            this.ClientSize = new System.Drawing.Size(784, 371);
+            this.Controls.Add(this.btnReadCalcConfigure);
             this.Controls.Add(this.btnReadSettings);
             this.Controls.Add(this.btnRequestArchive);
             this.Controls.Add(this.cbArchive);
@@ -143,5 +156,6 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         private System.Windows.Forms.ComboBox cbArchive;
         private System.Windows.Forms.Button btnRequestArchive;
         private System.Windows.Forms.Button btnReadSettings;
+        private System.Windows.Forms.Button btnReadCalcConfigure;
     }
 }

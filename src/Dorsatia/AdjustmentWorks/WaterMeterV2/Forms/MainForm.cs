@@ -30,6 +30,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
             device.OnDisconnected += (s, e) => BeginInvoke((Action)(() => lblState.Text = "Не подключено"));
             device.OnSensorStatusReceived += (s, e) => BeginInvoke((Action)(() => ShowStatus(e.Status)));
             device.OnSettingsReceived += (s, e) => BeginInvoke((Action)(() => EditSettings(e.Settings)));
+            device.OnCalcConfigureReceived += (s, e) => BeginInvoke((Action)(() => EditCalcConfigure(e.CalcConfigure)));
         }
 
         protected override void OnHandleCreated(EventArgs e) {
@@ -92,6 +93,16 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         private void EditSettings(RfCommCommands.TRfCommandSettings settings) {
             if (WaterMeterSettingsForm.Show(ref settings) == DialogResult.OK)
                 device.SendReadSettings(settings);
+        }
+
+        private void btnReadCalcConfigure_Click(object sender, EventArgs e) {
+            if (lbMeters.SelectedItem is WaterMeterModel meter)
+                device.RequestReadCalcConfigure(meter.SerialNumber);
+        }
+
+        private void EditCalcConfigure(RfCommCommands.TRfCommandCalcConfigure calcConfigure) {
+            if (WaterMeterCalcConfigureForm.Show(ref calcConfigure) == DialogResult.OK)
+                device.SendCalcConfigure(calcConfigure);
         }
     }
 }
