@@ -28,6 +28,10 @@ namespace WaterMeterV2.Tests
             var received = new List<object>();
             Assert.True(Receive(RubProtocol.BuildCommand(RubProtocol.Commands.SETTINGS, DataManipulationHelper.GetBytes(settings)), received));
             Assert.Equal(new object[] { settings }, received);
+
+            // With no payload the length is the header alone.
+            var request = RubProtocol.BuildCommand(RubProtocol.Commands.REQUEST_READ_SETTINGS, null).ToArray();
+            Assert.Equal(request.Length, DataManipulationHelper.FromBytes<RubProtocol.TRubProtocolCommand>(request).LengthBE);
         }
 
         [Fact]

@@ -131,7 +131,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             h.Sync = PROTOCOL_SYNC_COMMAND;
             h.Command = (byte)command;
             // Length counts the 5-byte header plus payload, e.g. 5 + 10 = 15.
-            h.LengthBE = (UInt16)(DataManipulationHelper.SizeOf<TRubProtocolCommand>() + payload?.Count() ?? 0);
+            h.LengthBE = (UInt16)(DataManipulationHelper.SizeOf<TRubProtocolCommand>() + (payload?.Count() ?? 0));
             // The CRC field must hold CRC8_INIT while the header is hashed so the receiver can
             // recompute it the same way.
             h.Crc8 = Crc8.CRC8_INIT;

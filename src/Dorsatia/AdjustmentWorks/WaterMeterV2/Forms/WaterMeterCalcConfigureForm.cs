@@ -11,13 +11,14 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         /// designer range is that of its field's type, so the casts cannot overflow.
         /// </summary>
         public static DialogResult Show(ref TRfCommandCalcConfigure calcConfigure) {
-            var calcConfigureForm = new WaterMeterCalcConfigureForm(calcConfigure);
-            if (calcConfigureForm.ShowDialog() == DialogResult.OK) {
-                calcConfigure.CounterRatioX1000 = (ushort)calcConfigureForm.edCounterRatioX1000.Value;
-                calcConfigure.CounterOffset = (int)calcConfigureForm.edCounterOffset.Value;
-                calcConfigure.NumberOfCounterDigits = (byte)calcConfigureForm.edNumberOfCounterDigits.Value;
+            using (var calcConfigureForm = new WaterMeterCalcConfigureForm(calcConfigure)) {
+                if (calcConfigureForm.ShowDialog() == DialogResult.OK) {
+                    calcConfigure.CounterRatioX1000 = (ushort)calcConfigureForm.edCounterRatioX1000.Value;
+                    calcConfigure.CounterOffset = (int)calcConfigureForm.edCounterOffset.Value;
+                    calcConfigure.NumberOfCounterDigits = (byte)calcConfigureForm.edNumberOfCounterDigits.Value;
+                }
+                return calcConfigureForm.DialogResult;
             }
-            return calcConfigureForm.DialogResult;
         }
 
         public WaterMeterCalcConfigureForm(TRfCommandCalcConfigure calcConfigure) {

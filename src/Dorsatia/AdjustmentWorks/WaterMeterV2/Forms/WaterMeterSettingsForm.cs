@@ -13,12 +13,13 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         /// overflow.
         /// </summary>
         public static DialogResult Show(ref TRfCommandSettings settings) {
-            var settingsWaterMeterForm = new WaterMeterSettingsForm(settings);
-            if (settingsWaterMeterForm.ShowDialog() == DialogResult.OK) {
-                settings.HeartbeatPeriodSecs10 = (ushort)settingsWaterMeterForm.edHeartbeatPeriodSecs10.Value;
-                settings.RegularTransmitPeriodSecs = (ushort)settingsWaterMeterForm.edRegularTransmitPeriodSecs.Value;
+            using (var settingsWaterMeterForm = new WaterMeterSettingsForm(settings)) {
+                if (settingsWaterMeterForm.ShowDialog() == DialogResult.OK) {
+                    settings.HeartbeatPeriodSecs10 = (ushort)settingsWaterMeterForm.edHeartbeatPeriodSecs10.Value;
+                    settings.RegularTransmitPeriodSecs = (ushort)settingsWaterMeterForm.edRegularTransmitPeriodSecs.Value;
+                }
+                return settingsWaterMeterForm.DialogResult;
             }
-            return settingsWaterMeterForm.DialogResult;
         }
 
         public WaterMeterSettingsForm(TRfCommandSettings settings) {
