@@ -1,14 +1,4 @@
-using Dorsatia.Libs.Net.Helpers;
 using System.Runtime.InteropServices;
-
-namespace UsbLibrary
-{
-    /// <summary>
-    /// Signatures the USB port library uses to deliver received data and report sent data.
-    /// </summary>
-    public delegate void DataRecievedEventHandler(object sender, DataRecievedEventArgs args);
-    public delegate void DataSendEventHandler(object sender, DataSendEventArgs args);
-}
 
 namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
 {
