@@ -180,11 +180,10 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
 
         private unsafe void ProcessCommandReport(TUsbReport usbReport)
         {
-            byte[] data;
-                // The whole 64-byte payload is always copied, whatever its real length;
-                // RubProtocol has to find the packet boundaries itself.
-                data = new byte[TUsbReport.MAX_PACKET_LENGTH];
-                System.Runtime.InteropServices.Marshal.Copy((IntPtr)usbReport.Data, data, 0, TUsbReport.MAX_PACKET_LENGTH);
+            // The whole 64-byte payload is always copied, whatever its real length;
+            // RubProtocol has to find the packet boundaries itself.
+            var data = new byte[TUsbReport.MAX_PACKET_LENGTH];
+            System.Runtime.InteropServices.Marshal.Copy((IntPtr)usbReport.Data, data, 0, TUsbReport.MAX_PACKET_LENGTH);
 
             // RubProtocol calls back into ProcessPacket for each complete packet it recognises in
             // the data.
@@ -211,13 +210,12 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
                 }
             };
 
-            var bytes = RubProtocol.BuildCommand(RubProtocol.Commands.SET_DATETIME, DataManipulationHelper.GetBytes<RfCommCommands.TRfCommandSetDateTime>(cmd)).ToArray();
+            var bytes = RubProtocol.BuildCommand(RubProtocol.Commands.SET_DATETIME, DataManipulationHelper.GetBytes(cmd)).ToArray();
 
             // The first byte of each outgoing report is the report id; the built command follows
             // it.
             var packet = new byte[bytes.Length + 1];
-            // The value 3 matches ID_REQUEST_REPORT, which the other commands use by name.
-            packet[0] = (byte)0x03;
+            packet[0] = (byte)UsbStickProtocolType.ID_REQUEST_REPORT;
             bytes.CopyTo(packet, 1);
 
             usbHidPort.SpecifiedDevice.SendData(packet);
