@@ -31,7 +31,7 @@ namespace WaterMeterV2.Tests
 
             // With no payload the length is the header alone.
             var request = RubProtocol.BuildCommand(RubProtocol.Commands.REQUEST_READ_SETTINGS, null).ToArray();
-            Assert.Equal(request.Length, DataManipulationHelper.FromBytes<RubProtocol.TRubProtocolCommand>(request).LengthBE);
+            Assert.Equal(request.Length, DataManipulationHelper.FromBytes<RubProtocol.TRubProtocolCommand>(request).Length);
         }
 
         [Fact]

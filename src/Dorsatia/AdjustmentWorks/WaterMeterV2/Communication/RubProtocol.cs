@@ -35,15 +35,11 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
         public struct TRubProtocolAck
         {
             public byte Sync;
-            /// <summary>
-            /// Despite the name, the value is read and written in the platform's native byte order
-            /// by the struct helpers.
-            /// </summary>
-            public UInt16 LengthBE;         // total bytes, with this header
+            public UInt16 Length;         // total bytes, with this header
             public byte Crc8;
             public override string ToString()
             {
-                return $"Sync:{Sync}, Length:{LengthBE}, Crc8:{Crc8}";
+                return $"Sync:{Sync}, Length:{Length}, Crc8:{Crc8}";
             }
         }
 
@@ -120,7 +116,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
         {
             public const int CRC_POSITION = 4;
             public byte Sync;
-            public UInt16 LengthBE;
+            public UInt16 Length;
             public byte Command;
             public byte Crc8;
         }
@@ -131,7 +127,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             h.Sync = PROTOCOL_SYNC_COMMAND;
             h.Command = (byte)command;
             // Length counts the 5-byte header plus payload, e.g. 5 + 10 = 15.
-            h.LengthBE = (UInt16)(DataManipulationHelper.SizeOf<TRubProtocolCommand>() + (payload?.Count() ?? 0));
+            h.Length = (UInt16)(DataManipulationHelper.SizeOf<TRubProtocolCommand>() + (payload?.Count() ?? 0));
             // The CRC field must hold CRC8_INIT while the header is hashed so the receiver can
             // recompute it the same way.
             h.Crc8 = Crc8.CRC8_INIT;
@@ -220,12 +216,12 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             var h = DataManipulationHelper.FromBytes<TRubProtocolCommand>(data);
             // Command must lie within MIN..MAX before its length is trusted.
             if (h.Command < (byte)Commands.PROTOCOL_COMMAND_MIN || h.Command > (byte)Commands.PROTOCOL_COMMAND_MAX) return -1;
-            if (h.LengthBE > data.Length) return -1;
+            if (h.Length > data.Length) return -1;
 
             // Overwrites the received CRC byte in the caller's array so the check hashes the same
             // bytes the sender hashed.
             data[TRubProtocolCommand.CRC_POSITION] = Crc8.CRC8_INIT;
-            var checkPpayload = data.Take(h.LengthBE);
+            var checkPpayload = data.Take(h.Length);
             byte checkCrc8 = Crc8.CalcCrc8(Crc8.CRC8_INIT, checkPpayload);
             if (h.Crc8 != checkCrc8) return -1;
 
@@ -233,7 +229,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             if (!ProcessCommand(PROTOCOL_SYNC_COMMAND, (Commands)h.Command, newArr, onReceived)) return -1;
 
             // Total packet size, so the caller can advance to the next packet.
-            return h.LengthBE; // payload + cmd size
+            return h.Length; // payload + cmd size
         }
 
         private static Int32 RecieveAck(byte[] data, Func<byte, object, bool> onReceived)
