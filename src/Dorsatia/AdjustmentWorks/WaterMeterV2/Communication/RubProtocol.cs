@@ -221,8 +221,8 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             // Overwrites the received CRC byte in the caller's array so the check hashes the same
             // bytes the sender hashed.
             data[TRubProtocolCommand.CRC_POSITION] = Crc8.CRC8_INIT;
-            var checkPpayload = data.Take(h.Length);
-            byte checkCrc8 = Crc8.CalcCrc8(Crc8.CRC8_INIT, checkPpayload);
+            var checkPayload = data.Take(h.Length);
+            byte checkCrc8 = Crc8.CalcCrc8(Crc8.CRC8_INIT, checkPayload);
             if (h.Crc8 != checkCrc8) return -1;
 
             var newArr = data.Skip(DataManipulationHelper.SizeOf<TRubProtocolCommand>()).ToArray();
