@@ -93,7 +93,7 @@ namespace WaterMeterV2.Tests
                 new TRfCommandSettings { Header = header, RegularTransmitPeriodSecs = 600, HeartbeatPeriodSecs10 = 8640 },
                 new TRfCommandSettings { Header = header, RegularTransmitPeriodSecs = 900, HeartbeatPeriodSecs10 = 30 },
                 (device, received) => device.OnSettingsReceived += (s, e) => received(e.Settings),
-                (device, settings) => device.SendReadSettings(settings));
+                (device, settings) => device.SendSettings(settings));
         }
 
         [Fact]

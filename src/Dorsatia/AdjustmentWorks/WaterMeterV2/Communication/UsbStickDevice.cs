@@ -297,7 +297,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
         /// Writes the supplied settings to the meter; the serial number is expected to be already
         /// set in the structure's header.
         /// </summary>
-        public void SendReadSettings(RfCommCommands.TRfCommandSettings rfCommandSettings)
+        public void SendSettings(RfCommCommands.TRfCommandSettings rfCommandSettings)
         {
             if (usbHidPort.SpecifiedDevice == null)
                 return;
@@ -336,7 +336,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
 
         /// <summary>
         /// Writes the calculation configuration; the caller fills the header just as for
-        /// SendReadSettings.
+        /// SendSettings.
         /// </summary>
         public void SendCalcConfigure(RfCommCommands.TRfCommandCalcConfigure rfCommandCalcConfigure)
         {

@@ -92,7 +92,7 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Forms {
         /// </summary>
         private void EditSettings(RfCommCommands.TRfCommandSettings settings) {
             if (WaterMeterSettingsForm.Show(ref settings) == DialogResult.OK)
-                device.SendReadSettings(settings);
+                device.SendSettings(settings);
         }
 
         private void btnReadCalcConfigure_Click(object sender, EventArgs e) {
