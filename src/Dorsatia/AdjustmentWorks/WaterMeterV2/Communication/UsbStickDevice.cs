@@ -119,14 +119,14 @@ namespace Dorsatia.AdjustmentWorks.WaterMeterV2.Communication
             string prod = string.Empty;
             usbHidPort.GetInfoStrings(ref mfg, ref prod);
 
-            var devicePath = $"{mfg} {prod}, IRL:{usbHidPort.SpecifiedDevice.InputReportLength}, ORL:{usbHidPort.SpecifiedDevice.OutputReportLength}, FRL:{usbHidPort.SpecifiedDevice.FeatureReportLength}";
+            var deviceDescription = $"{mfg} {prod}, IRL:{usbHidPort.SpecifiedDevice.InputReportLength}, ORL:{usbHidPort.SpecifiedDevice.OutputReportLength}, FRL:{usbHidPort.SpecifiedDevice.FeatureReportLength}";
 
-            logger.Debug("{0}: Подключено! {1}", this, devicePath);
+            logger.Debug("{0}: Подключено! {1}", this, deviceDescription);
 
             // Copying the event to a local first would avoid a race if a handler unsubscribes on
             // another thread between the check and the call.
             if (OnConnected != null)
-                OnConnected(this, new ConnectEventArgs(devicePath));
+                OnConnected(this, new ConnectEventArgs(deviceDescription));
         }
 
         private void OnSpecifiedDeviceRemoved(object sender, EventArgs e)
